@@ -1,0 +1,7 @@
+namespace IS.DaldeNia.BLL.NSI.Interface
+{
+    public interface IPersonBLL<T>
+    {
+        T GetById(long id);
+    }
+}

@@ -1,0 +1,6 @@
+namespace IS.DaldeNia.BLL.Operation.Interface
+{
+    public interface IOperationBLL<T>
+    {
+    }
+}

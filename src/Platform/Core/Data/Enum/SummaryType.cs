@@ -1,0 +1,7 @@
+namespace IS.DaldeNia.Platform.Core.Data.Enum
+{
+    public enum SummaryType
+    {
+        Sum
+    }
+}
