@@ -44,8 +44,8 @@ namespace IS.DaldeNia.BLL.Operation
         {
             if (IsShowWarningCarConstraint(option))
             {
-                // The same service instance is reused; once added, later calls keep the first
-                // warning because duplicates by type are skipped.
+                // Each CheckWarnings call starts a new warning service, so the warning is for this
+                // person only.
                 _personWarningService.AddWarning(new PersonCarConstraintWarning(person_Id));
             }
         }
@@ -54,6 +54,7 @@ namespace IS.DaldeNia.BLL.Operation
         {
             try
             {
+                _personWarningService = new PersonWarningService();
                 // The option is read before warnings are built, so any read failure is wrapped by
                 // the catch below.
                 AddCarConstraintWarnings(person_Id, GetOptionWarningCarConstraint());
