@@ -38,15 +38,15 @@ namespace IS.DaldeNia.BLL.Operation
             {
                 EcisExportDAO ecisExportDAO = new EcisExportDAO(uow);
 
-                foreach (var d in listid)
+                foreach (var operationId in listid)
                 {
-                    if (ecisExportDAO.FindByOperationId(d))
+                    if (ecisExportDAO.FindByOperationId(operationId))
                     {
-                        ecisExportDAO.Update(d, inspector_id, fileName);
+                        ecisExportDAO.Update(operationId, inspector_id, fileName);
                     }
                     else
                     {
-                        ecisExportDAO.Create(d, inspector_id, fileName);
+                        ecisExportDAO.Create(operationId, inspector_id, fileName);
                     }
                 }
                 // All creates and updates are saved together once after the loop; an exception

@@ -13,7 +13,7 @@ namespace IS.DaldeNia.BLL.Operation
     /// </summary>
     public class PersonCarConstraintWarning : IPersonWarning
     {
-        private long _personNumber;
+        private long _personId;
         public PersonWarningType WarningType { get; } = PersonWarningType.HasCarConstraints;
 
         private PersonCarConstraintWarning()
@@ -21,7 +21,7 @@ namespace IS.DaldeNia.BLL.Operation
         }
         public PersonCarConstraintWarning(long person_Id)
         {
-            _personNumber = person_Id;
+            _personId = person_Id;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace IS.DaldeNia.BLL.Operation
         {
             using(UnitOfWork uow= new UnitOfWork(false))
             {
-                return new CarViewWebDAO(uow).GetCarViewsWithConstraints(_personNumber);
+                return new CarViewWebDAO(uow).GetCarViewsWithConstraints(_personId);
             }
         }
 
