@@ -78,8 +78,7 @@ namespace IS.DaldeNia.BLL
             }
             SMEVAgent smevAgent = new SMEVAgent();
             // The original phone string is passed on, not the cleaned-up number.
-            var result = smevAgent.SendSms(phone, text);
-            return result;
+            return smevAgent.SendSms(phone, text);
         }
         /// <summary>
         /// Returns a user-facing summary; zero or a negative count both report that no statuses

@@ -62,8 +62,7 @@ namespace IS.DaldeNia.BLL.Operation
             try
             {
                 var carsViewsWithConstraint = GetCarConstraint();
-                var result = GetWarning(carsViewsWithConstraint);
-                return result;
+                return GetWarning(carsViewsWithConstraint);
             }
             catch(Exception ex)
             {
